@@ -318,7 +318,7 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
     /// <summary>
     /// Represents the zoom mode or zoom percentage to be applied on reports.
     /// </summary>
-    [JsonConverter(typeof(Converters.InitialZoomModeConverter))]
+    [JsonConverter(typeof(I.InitialZoomModeJsonConverter))]
     public class InitialZoomMode
     {
         /// <summary>
@@ -494,7 +494,7 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
     /// <summary>
     /// Represents the report action information that is triggered when a user performs a specific action.
     /// </summary>
-    [JsonConverter(typeof(Converters.ActionInfoConverter))]
+    [JsonConverter(typeof(I.ActionInfoJsonConverter))]
     public class ActionInfo
     {
         /// <summary>
@@ -779,5 +779,10 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         /// Sets the URI of the cascade style sheet to extract more styles from ReportItem.
         /// </summary>
         public string CssUri { get; set; } = null!;
+
+        /// <summary>
+        /// The default styles, with no extra style sheet.
+        /// </summary>
+        public static ReportItemsStyles Html5 => new ReportItemsStyles();
     }
 }

@@ -341,9 +341,9 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
 
         #region Functionality
 
-        private string _viewerId = null!;
+        private readonly string _viewerId = "reportViewer" + Interlocked.Increment(ref _index);
         private static int _index;
-        private k _viewer = null!;
+        private JsViewer _viewer = null!;
 
         /// <summary>
         /// Initializes ActiveReports blazor viewer
@@ -359,7 +359,7 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
             var invoke = jSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/" + typeof(ReportViewer).Assembly.GetName().Name + "/viewerWrapper.js");
             // _viewer is assigned before InitJsViewer runs. If initialization throws, DisposeAsync
             // can still release the imported module.
-            _viewer = new k(await invoke);
+            _viewer = new JsViewer(await invoke);
             await _viewer.InitJsViewer("#" + element, options);
             // ViewerInitialized is raised only after the JS viewer has finished initializing, so
             // handlers may call the public methods.
