@@ -83,6 +83,8 @@ public class ExportSearchThemeTests : BunitContext
         Assert.Equal((ColorThemeType.dark, "#101010"), (custom.Type, custom.BackgroundMain));
         Assert.Equal("#153f51", Assert.IsType<ShadesColorItem>(custom.Primary).Dark);
         Assert.Equal("#faad1e", Assert.IsType<SingleColorItem>(custom.Secondary).Color);
+        var extra = Script.Read<ColorTheme>("""{"name":"custom","logo":{"name":"inner","size":[1,{"type":"light"}]},"type":"dark","fontFamily":"Arial"}""");
+        Assert.Equal(("custom", ColorThemeType.dark, "Arial"), (extra.Name, extra.Type, extra.FontFamily));
 
         await viewer.InvokeAsync(() => viewer.Instance.SetTheme("highContrast"));
         await viewer.InvokeAsync(() => viewer.Instance.SetTheme(ColorThemes.DefaultDark));

@@ -71,12 +71,18 @@ public class ToolbarActionTests : BunitContext
             """{"type":"Drillthrough","target":"Details","parameters":[{"name":"Region","values":["North"]}]}"""));
         await Script.Send(viewerRef, "OnAction", """{"type":"Bookmark","target":{"pageNumber":2,"selector":"Open orders"},"parameters":[]}""");
         await Assert.ThrowsAsync<JsonException>(() => Script.Send(viewerRef, "OnAction", """{"target":"Details"}"""));
+        // Unknown properties are skipped whole, nested objects and arrays included.
+        await Script.Send(viewerRef, "OnAction", """
+            {"extra":{"type":"Hyperlink","list":[{"target":"x"}]},"type":"Bookmark",
+             "target":{"area":{"pageNumber":9},"pageNumber":3,"selector":"Closed orders"},"more":[1]}
+            """);
 
         Assert.Equal((ActionType.Drillthrough, "Details"), (seen[0].Type, seen[0].Target.Target));
         var parameter = seen[0].Parameters.Single();
         Assert.Equal(("Region", "North"), (parameter.Name, parameter.Values.Single().ToString()));
         Assert.Equal((ActionType.Bookmark, 2, "Open orders"), (seen[1].Type, seen[1].Target.PageNumber, seen[1].Target.Selector));
-        Assert.Equal(2, seen.Count);
+        Assert.Equal((ActionType.Bookmark, 3, "Closed orders"), (seen[2].Type, seen[2].Target.PageNumber, seen[2].Target.Selector));
+        Assert.Equal(3, seen.Count);
 
         var (_, noHandler) = this.RenderViewer();
         Assert.Equal("""{"cancel":false}""", await Script.Send(noHandler.ViewerRef(), "OnAction", """{"type":"Hyperlink","target":"https://www.example.com/"}"""));

@@ -28,9 +28,7 @@ internal class ActionInfoJsonConverter : JsonConverter<ActionInfo>
                     // the value token.
                     reader.Read();
 
-                    // Unknown properties are ignored, but only their first token is consumed; the
-                    // loop then skips their remaining tokens until a property name or end object
-                    // appears.
+                    // Unknown properties are skipped whole, nested objects and arrays included.
                     switch (propertyName)
                     {
                         case "type":
@@ -41,6 +39,9 @@ internal class ActionInfoJsonConverter : JsonConverter<ActionInfo>
                             break;
                         case "target":
                             target = ReadActionTarget(ref reader);
+                            break;
+                        default:
+                            reader.Skip();
                             break;
                     }
                 }
@@ -101,6 +102,9 @@ internal class ActionInfoJsonConverter : JsonConverter<ActionInfo>
                         break;
                     case "selector":
                         selector = reader.GetString();
+                        break;
+                    default:
+                        reader.Skip();
                         break;
                 }
             }

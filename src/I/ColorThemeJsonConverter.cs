@@ -30,8 +30,8 @@ internal class ColorThemeJsonConverter : JsonConverter<ColorTheme>
                     // Moves onto the value; the cases below read from that token.
                     reader.Read();
 
-                    // Unknown properties are skipped, and properties left out keep their defaults,
-                    // so Type stays at the enum's default value.
+                    // Unknown properties are skipped whole, and properties left out keep their
+                    // defaults, so Type stays at the enum's default value.
                     switch (propertyName)
                     {
                         case "name":
@@ -63,6 +63,9 @@ internal class ColorThemeJsonConverter : JsonConverter<ColorTheme>
                             break;
                         case "fontFamily":
                             colorTheme.FontFamily = reader.GetString();
+                            break;
+                        default:
+                            reader.Skip();
                             break;
                     }
                 }
