@@ -120,11 +120,10 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         /// Sorts items in the toolbar.
         /// </summary>
         /// <param name="keys"></param>
-        public async void Layout(string[] keys)
+        public async Task Layout(string[] keys)
         {
-            // Being async void, this method returns to the caller at the first await. The caller
-            // cannot wait for the layout to be applied. The key array returned by script is
-            // discarded.
+            // The caller can wait for the layout to be applied and sees a failed script call. The
+            // key array returned by script is discarded.
             await _jsInstance.InvokeAsync<string[]>("toolbarLayout", keys, _type);
         }
 

@@ -1,5 +1,6 @@
 using System.Text.Json;
 using Bunit;
+using Microsoft.JSInterop;
 using Xunit;
 
 namespace GrapeCity.ActiveReports.Blazor.Viewer.Tests;
@@ -46,6 +47,10 @@ public class ToolbarActionTests : BunitContext
         var layout = module.VerifyInvoke("toolbarLayout");
         Assert.Equal(new[] { "$refresh", "$navigation" }, layout.Arguments[0]);
         Assert.Equal("\"Fullscreen\"", Script.Json(layout.Arguments[1]));
+
+        // A failed script call reaches the caller.
+        module.Setup<string[]>("toolbarLayout", _ => true).SetException(new JSException("gone"));
+        await Assert.ThrowsAsync<JSException>(() => viewer.InvokeAsync(() => toolbar.Fullscreen.Layout(new[] { "$refresh" })));
     }
 
     [Fact]
