@@ -42,17 +42,23 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
 
             try
             {
+                // Only "RRGGBB" and "AARRGGBB" are read; a shorthand such as "#FFF" is invalid.
                 // Hex digits above 7FFFFFFF parse to a negative int. The masks below still pull
                 // out each byte.
-                var hex = Convert.ToInt32(color.Replace("#", ""), 16);
+                var digits = color.Replace("#", "");
+                if (digits.Length != 6 && digits.Length != 8)
+                {
+                    throw new FormatException();
+                }
+                var hex = Convert.ToInt32(digits, 16);
                 var a = (hex >> 24) & 0xFF;
                 var r = (hex >> 16) & 0xFF;
                 var g = (hex >> 8) & 0xFF;
                 var b = hex & 0xFF;
 
-                // The length is counted with the '#', so only "#RRGGBB" becomes opaque. For
-                // example, "#80FF0000" gives alpha 128 from the top byte.
-                return color.Length == 7
+                // Six digits become opaque. For example, "#80FF0000" gives alpha 128 from the top
+                // byte.
+                return digits.Length == 6
                     ? new Color(r, g, b, 255)
                     : new Color(r, g, b, a);
             }
