@@ -317,7 +317,7 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
     /// <summary>
     /// Represents the zoom mode or zoom percentage to be applied on reports.
     /// </summary>
-    [JsonConverter(typeof(I.InitialZoomModeJsonConverter))]
+    [JsonConverter(typeof(Internal.InitialZoomModeJsonConverter))]
     public class InitialZoomMode
     {
         /// <summary>
@@ -493,7 +493,7 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
     /// <summary>
     /// Represents the report action information that is triggered when a user performs a specific action.
     /// </summary>
-    [JsonConverter(typeof(I.ActionInfoJsonConverter))]
+    [JsonConverter(typeof(Internal.ActionInfoJsonConverter))]
     public class ActionInfo
     {
         /// <summary>

@@ -4,7 +4,7 @@ using Microsoft.JSInterop;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GrapeCity.ActiveReports.Blazor.Viewer.I;
+using GrapeCity.ActiveReports.Blazor.Viewer.Internal;
 
 namespace GrapeCity.ActiveReports.Blazor.Viewer
 {

@@ -1,5 +1,5 @@
 using System.Text.Json.Serialization;
-using GrapeCity.ActiveReports.Blazor.Viewer.I;
+using GrapeCity.ActiveReports.Blazor.Viewer.Internal;
 
 namespace GrapeCity.ActiveReports.Blazor.Viewer;
 

@@ -1,4 +1,3 @@
-using GrapeCity.ActiveReports.Blazor.Viewer.I;
 using System;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Microsoft.JSInterop;
 
-namespace GrapeCity.ActiveReports.Blazor.Viewer.I
+namespace GrapeCity.ActiveReports.Blazor.Viewer.Internal
 {
     /// <summary>
     /// Wraps one JS viewer instance; JS calls back into this object through jsViewerRef, so it must

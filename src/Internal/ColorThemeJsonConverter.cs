@@ -1,8 +1,7 @@
 using System.Text.Json;
-using GrapeCity.ActiveReports.Blazor.Viewer.I;
 using System.Text.Json.Serialization;
 
-namespace GrapeCity.ActiveReports.Blazor.Viewer.I;
+namespace GrapeCity.ActiveReports.Blazor.Viewer.Internal;
 
 /// <summary>
 /// A theme is read either from a bare string, taken as a predefined theme name, or from an object

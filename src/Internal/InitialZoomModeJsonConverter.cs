@@ -1,7 +1,7 @@
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
-namespace GrapeCity.ActiveReports.Blazor.Viewer.I;
+namespace GrapeCity.ActiveReports.Blazor.Viewer.Internal;
 
 /// <summary>
 /// Works only for serialization; reading always throws.
