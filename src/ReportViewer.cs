@@ -16,29 +16,29 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         #region UI
 
         /// <inheritdoc />
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
             // The stylesheet link is emitted next to the viewer host element. The render-tree
             // sequence numbers are fixed constants, which Blazor relies on for diffing, so keep
             // them unique and in order when editing.
-            __builder.OpenElement(0, "link");
-            __builder.AddAttribute(1, "href", "_content/" + typeof(ReportViewer).Assembly.GetName().Name + "/jsViewer.min.css");
-            __builder.AddAttribute(2, "rel", "stylesheet");
+            builder.OpenElement(0, "link");
+            builder.AddAttribute(1, "href", "_content/" + typeof(ReportViewer).Assembly.GetName().Name + "/jsViewer.min.css");
+            builder.AddAttribute(2, "rel", "stylesheet");
             // This empty attribute is the CSS isolation scope marker. It must match the scope
             // identifier used by the component's scoped styles, or those styles stop applying.
-            __builder.AddAttribute(3, "b-rq7vozor2b");
-            __builder.CloseElement();
-            __builder.AddMarkupContent(4, "\r\n");
-            __builder.OpenElement(5, "div");
+            builder.AddAttribute(3, "b-rq7vozor2b");
+            builder.CloseElement();
+            builder.AddMarkupContent(4, "\r\n");
+            builder.OpenElement(5, "div");
             // The JS viewer is mounted by selecting "#" plus this id, so the id must be unique on
             // the page when several viewers are shown.
-            __builder.AddAttribute(6, "id", _viewerId);
+            builder.AddAttribute(6, "id", _viewerId);
             // Height and Width are inserted verbatim and must be valid CSS lengths such as "600px"
             // or "100%". A null value produces an empty declaration like "height:;", which the
             // browser ignores.
-            __builder.AddAttribute(7, "style", "height:" + Height + "; width:" + Width);
-            __builder.AddAttribute(8, "b-rq7vozor2b");
-            __builder.CloseElement();
+            builder.AddAttribute(7, "style", "height:" + Height + "; width:" + Width);
+            builder.AddAttribute(8, "b-rq7vozor2b");
+            builder.CloseElement();
         }
 
         #endregion
