@@ -356,10 +356,9 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
             // Static web assets of a Razor class library are served under "_content/<assembly
             // name>/". The script path and the stylesheet link both depend on the assembly name
             // staying the same.
-            var invoke = jSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/" + typeof(ReportViewer).Assembly.GetName().Name + "/viewerWrapper.js");
             // _viewer is assigned before InitJsViewer runs. If initialization throws, DisposeAsync
             // can still release the imported module.
-            _viewer = new JsViewer(await invoke);
+            _viewer = new JsViewer(await jSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/" + typeof(ReportViewer).Assembly.GetName().Name + "/viewerWrapper.js"));
             await _viewer.InitJsViewer("#" + element, options);
             // ViewerInitialized is raised only after the JS viewer has finished initializing, so
             // handlers may call the public methods.
