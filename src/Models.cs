@@ -359,12 +359,12 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         /// <summary>
         /// Defines the list of the report parameters.
         /// </summary>
-        public Parameter[]? ReportParameters { get; set; } = null!;
+        public Parameter[]? ReportParameters { get; set; }
 
         /// <summary>
         /// Configures the parameters panel.
         /// </summary>
-        public ParametersPanelSettings? ParametersPanel { get; set; } = null!;
+        public ParametersPanelSettings? ParametersPanel { get; set; }
 
         /// <summary>
         /// Sets the initial zoom mode or zoom percentage to be applied on reports if specific zoom is not set for them.
@@ -379,12 +379,12 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         /// <summary>
         /// Allows you to specify exporting settings.
         /// </summary>
-        public Dictionary<string, Dictionary<string, ExportSetting>>? DefaultExportSettings { get; set; } = null!;
+        public Dictionary<string, Dictionary<string, ExportSetting>>? DefaultExportSettings { get; set; }
 
         /// <summary>
         /// Sets the export types to be available in the export UI.
         /// </summary>
-        public ExportTypes[]? AvailableExports { get; set; } = null!;
+        public ExportTypes[]? AvailableExports { get; set; }
 
         /// <summary>
         /// Sets the language for the viewer user interface.
@@ -466,12 +466,12 @@ namespace GrapeCity.ActiveReports.Blazor.Viewer
         /// <summary>
         /// Configures the renderer to include built-in and custom CSS themes in addition to the default theme.
         /// </summary>
-        public ThemeSettings? Themes { get; set; } = null!;
+        public ThemeSettings? Themes { get; set; }
 
         /// <summary>
         /// Configures the renderer to extract more styles from ReportItem.
         /// </summary>
-        public ReportItemsStyles? ReportItemsStyles { get; set; } = null!;
+        public ReportItemsStyles? ReportItemsStyles { get; set; }
 
         /// <summary>
         /// Automatically runs report with default parameters.
